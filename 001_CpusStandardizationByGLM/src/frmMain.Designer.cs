@@ -202,6 +202,7 @@ namespace CpusStandardizationByGLM
                     {
                         var items = new List<string>();
                         var firstCelll = row.FirstCellUsed();
+                        if (firstCelll == null) break;
                         var lastCelll = row.LastCellUsed();
                         var cols = row.Cells(firstCelll.Address.ColumnNumber, lastCelll.Address.ColumnNumber);
                         var isBreak = true;
