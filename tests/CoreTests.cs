@@ -14,17 +14,10 @@ namespace CpusStandardizationByGLM.Tests
 {
 	public class CoreTests
 	{
-		private static string tempFolder()
-		{
-			var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			return folder;
-		}
-
 		[Fact]
 		public void ErrorInfoRecordsLogsCopiesAndClears()
 		{
-			var log = System.IO.Path.Combine(tempFolder(), "error.log");
+			var log = System.IO.Path.Combine(ProgramTests.newFolder(), "error.log");
 			var error = new ErrorInfo { ErrorLogger = new Logger(log) };
 			error.SetError("bad value", 42);
 			Assert.True(error.HasError);
@@ -49,7 +42,7 @@ namespace CpusStandardizationByGLM.Tests
 		[Fact]
 		public void LoggerAppendsOverwritesAndNamesDateFiles()
 		{
-			var folder = CalroTro.Core.IO.Path.AppendRootMark(tempFolder());
+			var folder = ProgramTests.newFolder();
 			var one = new Logger(folder + "one.log");
 			one.Write("a");
 			one.Write("b");
@@ -75,7 +68,7 @@ namespace CpusStandardizationByGLM.Tests
 		[Fact]
 		public void ValidationPassesAndFails()
 		{
-			var folder = tempFolder();
+			var folder = ProgramTests.newFolder();
 			var file = System.IO.Path.Combine(folder, "f.txt");
 			File.WriteAllText(file, "");
 			Assert.True(Validation.PasswordValidation("pw", "pw"));
@@ -144,11 +137,11 @@ namespace CpusStandardizationByGLM.Tests
 		public void CurrentDirectoryReturnsToTheOldFolderOnDispose()
 		{
 			var old = Directory.GetCurrentDirectory();
-			var folder = tempFolder();
+			var folder = ProgramTests.newFolder();
 			using (var dir = new CurrentDirectory())
 			{
 				dir.ChangeCurrentDirectory(folder);
-				Assert.Equal(new DirectoryInfo(folder).FullName, Directory.GetCurrentDirectory());
+				Assert.Equal(folder, CalroTro.Core.IO.Path.AppendRootMark(Directory.GetCurrentDirectory()));
 			}
 			Assert.Equal(old, Directory.GetCurrentDirectory());
 		}
@@ -177,7 +170,7 @@ namespace CpusStandardizationByGLM.Tests
 		[Fact]
 		public void JsonSerializerWritesAndReadsAFile()
 		{
-			var file = System.IO.Path.Combine(tempFolder(), "sample.json");
+			var file = System.IO.Path.Combine(ProgramTests.newFolder(), "sample.json");
 			JsonSerializer.Write(file, new Sample { Name = "日本", Values = new[] { 1, 2 } }, typeof(Sample));
 			var back = (Sample)JsonSerializer.Read(file, typeof(Sample));
 			Assert.Equal("日本", back.Name);

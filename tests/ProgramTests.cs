@@ -22,7 +22,7 @@ namespace CpusStandardizationByGLM.Tests
 			System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", newFolder());
 		}
 
-		private static string newFolder()
+		internal static string newFolder()
 		{
 			var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 			Directory.CreateDirectory(folder);
