@@ -105,13 +105,16 @@ namespace CpusStandardizationByGLM.Tests
 			Assert.Equal("-35.30", south.ToString(LatitudeLongitude.FORMAT_TYPE.DEGREE_DOT_MINUTE));
 			Assert.Equal("-35°30.75'", south.ToString(LatitudeLongitude.FORMAT_TYPE.DEGREE_DECIMALMINUTE, LatitudeLongitude.SIGN_TYPE.PLUS_MINUS, 2));
 			Assert.Equal("-35°30'45\"", south.ToString(LatitudeLongitude.FORMAT_TYPE.DEGREE_MINUTE_SECOND, LatitudeLongitude.SIGN_TYPE.PLUS_MINUS, 0));
-			Assert.Equal("30.0.75S", south.ToString(LatitudeLongitude.FORMAT_TYPE.DECIMAL_MINUTE_WITHOUT_DEGREE, LatitudeLongitude.SIGN_TYPE.NSEW, 2));
+			Assert.Equal("30.75S", south.ToString(LatitudeLongitude.FORMAT_TYPE.DECIMAL_MINUTE_WITHOUT_DEGREE, LatitudeLongitude.SIGN_TYPE.NSEW, 2));
 			Assert.Equal("0E", new LatitudeLongitude(0.0, false).ToString(LatitudeLongitude.FORMAT_TYPE.DECIMAL_DEGREE, LatitudeLongitude.SIGN_TYPE.NSEW));
 
 			var west = new LatitudeLongitude(-1, 140, 75.0, false);
 			Assert.Equal(141, west.Degree);
 			Assert.Equal(15.0, west.DecimalMinuteWithoutDegree);
 			Assert.Equal("141.25W", west.ToString(LatitudeLongitude.FORMAT_TYPE.DECIMAL_DEGREE, LatitudeLongitude.SIGN_TYPE.NSEW, 2));
+			var whole = new LatitudeLongitude(1, 35, 60.0, true);
+			Assert.Equal(36, whole.Degree);
+			Assert.Equal(0.0, whole.DecimalMinuteWithoutDegree);
 		}
 
 		[Fact]

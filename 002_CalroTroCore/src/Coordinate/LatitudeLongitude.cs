@@ -164,10 +164,10 @@ namespace CalroTro.Core.Coordinate
 			: this(Sign * (Math.Abs(Degree) + Math.Abs(Minute) / 60.0), IsLatitude)
 		{
 			// The chained constructor already ran analyze, and this overrides the degree and
-			// whole-minute split with the caller's values; minutes over 60 are carried into
+			// whole-minute split with the caller's values; minutes of 60 or more are carried into
 			// degrees, e.g. 2 degrees 75 minutes becomes 3 degrees 15 minutes.
 			this.degree_ = Math.Abs(Degree);
-			for (; Minute > 60.0; Minute -= 60.0)
+			for (; Minute >= 60.0; Minute -= 60.0)
 			{
 				this.degree_++;
 			}
@@ -203,9 +203,7 @@ namespace CalroTro.Core.Coordinate
 										this.second_.ToString(format) + this.units_[2];
 					break;
 				case FORMAT_TYPE.DECIMAL_MINUTE_WITHOUT_DEGREE:
-					// The fraction is formatted with its leading "0", so this text contains the
-					// whole minute followed by ".0.xxx".
-					str = this.minute_.ToString() + "." + (this.second_ / 60.0).ToString(format);
+					str = this.decimalMinuteWithoutDegree_.ToString(format);
 					break;
 			}
 
