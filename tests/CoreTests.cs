@@ -75,6 +75,8 @@ namespace CpusStandardizationByGLM.Tests
 			Assert.False(Validation.PasswordValidation("pw", "pW"));
 			Assert.True(Validation.MailAddressValidation("someone@example.com"));
 			Assert.False(Validation.MailAddressValidation("someone.example.com"));
+			Assert.False(Validation.MailAddressValidation("write to someone@example.com today"));
+			Assert.True(Validation.MailAddressValidation("first.last@mail-1.example.com"));
 			Assert.True(Validation.IntegerValidation("-12"));
 			Assert.False(Validation.IntegerValidation("1.5"));
 			Assert.True(Validation.IntegerPlusValidation("12"));

@@ -29,8 +29,7 @@ namespace CalroTro.Core
 		/// <returns></returns>
 		public static bool MailAddressValidation(string MailAddress)
 		{
-			// Unanchored, so any string that contains an address-like part passes.
-			return Regex.IsMatch(MailAddress, @"(\w+@[a-zA-Z_]+?\.[a-zA-Z]{2,6})");
+			return Regex.IsMatch(MailAddress, @"^([\w.+-]+@[a-zA-Z0-9_-]+(\.[a-zA-Z0-9_-]+)*\.[a-zA-Z]{2,})$");
 		}
 
 		/// <summary>
