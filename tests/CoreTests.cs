@@ -177,7 +177,11 @@ namespace CpusStandardizationByGLM.Tests
 		{
 			var file = System.IO.Path.Combine(ProgramTests.newFolder(), "sample.json");
 			JsonSerializer.Write(file, new Sample { Name = "日本", Values = new[] { 1, 2 } }, typeof(Sample));
-			var back = (Sample)JsonSerializer.Read(file, typeof(Sample));
+			Sample back;
+			using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+			{
+				back = (Sample)JsonSerializer.Read(file, typeof(Sample));
+			}
 			Assert.Equal("日本", back.Name);
 			Assert.Equal(new[] { 1, 2 }, back.Values);
 		}

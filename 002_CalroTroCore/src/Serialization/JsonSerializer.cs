@@ -59,9 +59,8 @@ namespace CalroTro.Core.Serialization
 		public static object Read(string JsonName, Type GraphType)
 		{
 			Object obj = null;
-			// The file must already exist because FileMode.Open is used, and it is opened with
-			// write access even though it is only read.
-			using (AsciiFileReader reader = new AsciiFileReader(JsonName, Encoding.UTF8, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+			// The file must already exist because FileMode.Open is used.
+			using (AsciiFileReader reader = new AsciiFileReader(JsonName, Encoding.UTF8, FileMode.Open, FileAccess.Read, FileShare.Read))
 			{
 				obj = FromJsonString( reader.StreamReader.ReadToEnd(), GraphType);
 			}
