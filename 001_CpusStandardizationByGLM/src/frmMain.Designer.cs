@@ -188,9 +188,10 @@ namespace CpusStandardizationByGLM
 
         private void convertToTsv(string xlsxFile)
         {
+            XLWorkbook xlws = null;
             try
             {
-                var xlws = new XLWorkbook(xlsxFile);
+                xlws = new XLWorkbook(xlsxFile);
                 var ws = xlws.Worksheets.First();
 
                 var firstCell = ws.FirstRowUsed();
@@ -217,7 +218,6 @@ namespace CpusStandardizationByGLM
                         afw.StreamWriter.WriteLine(string.Join("\t", items.ToArray()));
                     }
                 }
-                xlws.Dispose();
                 this.outCsv1_ = this.inputPath_ + "ANOVA and r2 KAW with NA year.csv";
                 this.outCsv2_ = this.inputPath_ + "Standardized CPUE0.1mean(CPUE) KAW with NA year.csv";
                 this.setButtonEnable(this.btnRun, true);
@@ -230,6 +230,10 @@ namespace CpusStandardizationByGLM
                 this.lblMsg.Text = "convert error";
                 Application.DoEvents();
                 Console.WriteLine(ex.Message);
+            }
+            finally
+            {
+                if (xlws != null) xlws.Dispose();
             }
         }
         private bool initializeR()
