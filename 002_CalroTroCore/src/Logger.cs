@@ -130,11 +130,10 @@ namespace CalroTro.Core
 					log = logFile_;
 					break;
 				case LoggingMode.DATE_FILE:
-					// LogPath is joined by plain concatenation, so it needs its own trailing
-					// separator; the date is read on every call, so writes after midnight go to
-					// the next day's file.
-					log = logPath_ + this.prefix_ + System.DateTime.Now.ToString("yyyyMMdd") +
-						this.suffix_ + ".log";
+					// The date is read on every call, so writes after midnight go to the next
+					// day's file.
+					log = System.IO.Path.Combine(logPath_, this.prefix_ + System.DateTime.Now.ToString("yyyyMMdd") +
+						this.suffix_ + ".log");
 					break;
 			}
 			return log;
