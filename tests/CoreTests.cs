@@ -23,7 +23,7 @@ namespace CpusStandardizationByGLM.Tests
 			Assert.True(error.HasError);
 			Assert.Equal(42, error.Object);
 			Assert.Contains("bad value", File.ReadAllText(log));
-			var eLog = AppDomain.CurrentDomain.BaseDirectory + "ELog" + DateTime.Now.ToString("yyyyMMdd") + ".log";
+			var eLog = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ELog" + DateTime.Now.ToString("yyyyMMdd") + ".log");
 			Assert.Contains("bad value : 42", File.ReadAllText(eLog));
 
 			error.SetError("reading", new InvalidOperationException("outer", new IOException("inner")), null);
