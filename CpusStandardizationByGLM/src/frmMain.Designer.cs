@@ -194,18 +194,18 @@ namespace CpusStandardizationByGLM
                 xlws = new XLWorkbook(xlsxFile);
                 var ws = xlws.Worksheets.First();
 
-                var firstCell = ws.FirstRowUsed();
-                var lastCell = ws.LastRowUsed();
-                var rows = ws.Rows(firstCell.RowNumber(), lastCell.RowNumber());
+                var firstRow = ws.FirstRowUsed();
+                var lastRow = ws.LastRowUsed();
+                var rows = ws.Rows(firstRow.RowNumber(), lastRow.RowNumber());
                 using (var afw = new AsciiFileWriter(this.inputPath_ + "input.txt"))
                 {
                     foreach (var row in rows)
                     {
                         var items = new List<string>();
-                        var firstCelll = row.FirstCellUsed();
-                        if (firstCelll == null) break;
-                        var lastCelll = row.LastCellUsed();
-                        var cols = row.Cells(firstCelll.Address.ColumnNumber, lastCelll.Address.ColumnNumber);
+                        var firstCell = row.FirstCellUsed();
+                        if (firstCell == null) break;
+                        var lastCell = row.LastCellUsed();
+                        var cols = row.Cells(firstCell.Address.ColumnNumber, lastCell.Address.ColumnNumber);
                         var isBreak = true;
                         foreach (var col in cols)
                         {
