@@ -508,16 +508,16 @@ namespace CpusStandardizationByGLM
         {
             var xlws = new XLWorkbook();
             var ws = xlws.AddWorksheet("sheet1");
-            using (var afw = new AsciiFileReader(this.outCsv2_))
+            using (var afr = new AsciiFileReader(this.outCsv2_))
             {
                 var numRow = 1;
                 var numCol = 0;
                 var lastYear = 0;
                 var beforeYear = 0;
 
-                while (!afw.StreamReader.EndOfStream)
+                while (!afr.StreamReader.EndOfStream)
                 {
-                    var row = afw.StreamReader.ReadLine().Trim().Split(',');
+                    var row = afr.StreamReader.ReadLine().Trim().Split(',');
                     if (numCol < row.Length) numCol = row.Length;
 
                     var range = ws.Row(numRow);
@@ -625,43 +625,43 @@ namespace CpusStandardizationByGLM
         void addImages(DocX doc)
         {
             var image1 = doc.AddImage(this.inputPath_ + "plot.emf");
-            var parargraph1 = doc.Paragraphs.Where(para => para.Pictures.Any() && para.Pictures[0].FileName == "image1.jpg").Single();
+            var paragraph1 = doc.Paragraphs.Where(para => para.Pictures.Any() && para.Pictures[0].FileName == "image1.jpg").Single();
             var picture1 = image1.CreatePicture();
-            picture1.Width = (int)((float)picture1.Width * 0.9f);
-            picture1.Height = (int)((float)picture1.Height * 0.9f);
-            parargraph1.Pictures[0].Remove();
-            parargraph1.InsertPicture(picture1, 0);
+            picture1.Width = (int)(picture1.Width * 0.9f);
+            picture1.Height = (int)(picture1.Height * 0.9f);
+            paragraph1.Pictures[0].Remove();
+            paragraph1.InsertPicture(picture1, 0);
 
             var image2 = doc.AddImage(this.inputPath_ + "hist.emf");
-            var parargraph2 = doc.Paragraphs.Where(para => para.Pictures.Any() && para.Pictures[0].FileName == "image2.jpg").Single();
+            var paragraph2 = doc.Paragraphs.Where(para => para.Pictures.Any() && para.Pictures[0].FileName == "image2.jpg").Single();
             var picture2 = image2.CreatePicture();
-            picture2.Width = (int)((float)picture2.Width * 0.9f);
-            picture2.Height = (int)((float)picture2.Height * 0.9f);
-            parargraph2.Pictures[0].Remove();
-            parargraph2.InsertPicture(picture2, 0);
+            picture2.Width = (int)(picture2.Width * 0.9f);
+            picture2.Height = (int)(picture2.Height * 0.9f);
+            paragraph2.Pictures[0].Remove();
+            paragraph2.InsertPicture(picture2, 0);
 
             var image3 = doc.AddImage(this.inputPath_ + "qqplot.emf");
-            var parargraph3 = doc.Paragraphs.Where(para => para.Pictures.Any() && para.Pictures[0].FileName == "image3.jpg").Single();
+            var paragraph3 = doc.Paragraphs.Where(para => para.Pictures.Any() && para.Pictures[0].FileName == "image3.jpg").Single();
             var picture3 = image3.CreatePicture();
-            picture3.Width = (int)((float)picture3.Width * 0.9f);
-            picture3.Height = (int)((float)picture3.Height * 0.9f);
-            parargraph3.Pictures[0].Remove();
-            parargraph3.InsertPicture(picture3, 0);
+            picture3.Width = (int)(picture3.Width * 0.9f);
+            picture3.Height = (int)(picture3.Height * 0.9f);
+            paragraph3.Pictures[0].Remove();
+            paragraph3.InsertPicture(picture3, 0);
         }
         void setTable(DocX doc)
         {
-            using (var afw = new AsciiFileReader(this.outCsv1_))
+            using (var afr = new AsciiFileReader(this.outCsv1_))
             {
-                afw.StreamReader.ReadLine();
-                afw.StreamReader.ReadLine();
-                var s1 = afw.StreamReader.ReadLine().Trim().Split(',');
+                afr.StreamReader.ReadLine();
+                afr.StreamReader.ReadLine();
+                var s1 = afr.StreamReader.ReadLine().Trim().Split(',');
                 var s2 = s1[1].Replace("\"", "").Split('=')[1].Trim();
                 doc.ReplaceText("@R2@", s2);
 
-                afw.StreamReader.ReadLine();
+                afr.StreamReader.ReadLine();
                 for (int row = 0; row < 4; row++)
                 {
-                    var s3 = afw.StreamReader.ReadLine().Trim().Split(',');
+                    var s3 = afr.StreamReader.ReadLine().Trim().Split(',');
                     for (int col = 1; col < 6; col++)
                     {
                         var s4 = s3[col + 1].Trim().Replace("\"", "");
