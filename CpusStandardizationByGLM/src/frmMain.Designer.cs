@@ -574,8 +574,8 @@ namespace CpusStandardizationByGLM
                             Border.SetRightBorder(ClosedXML.Excel.XLBorderStyleValues.Thin);
             }
 
-            var foldername = System.IO.Path.GetFileNameWithoutExtension(this.originalFile_);
-            var path = this.inputPath_ + "data(OBS+EST CPUE+CI)" + foldername + ".xlsx";
+            var bookName = System.IO.Path.GetFileNameWithoutExtension(this.originalFile_);
+            var path = this.inputPath_ + "data(OBS+EST CPUE+CI)" + bookName + ".xlsx";
             xlws.SaveAs(path);
             xlws.Dispose();
             try
@@ -587,15 +587,15 @@ namespace CpusStandardizationByGLM
         }
         private void createOutputDocx()
         {
-            var foldername = System.IO.Path.GetFileNameWithoutExtension(this.originalFile_);
-            var path = this.inputPath_ + "Output(" + foldername + ").docx";
+            var bookName = System.IO.Path.GetFileNameWithoutExtension(this.originalFile_);
+            var path = this.inputPath_ + "Output(" + bookName + ").docx";
             if (File.Exists(path)) File.Delete(path);
 
-            var temp = this.env_.UserPath + "output_template.docx";
-            if (!File.Exists(temp))
+            var template = this.env_.UserPath + "output_template.docx";
+            if (!File.Exists(template))
             {
                 var bytes = Properties.Resources.output_template;      
-                using (var fs = new FileStream(temp, FileMode.Create, FileAccess.Write, FileShare.None))
+                using (var fs = new FileStream(template, FileMode.Create, FileAccess.Write, FileShare.None))
 	            {
 		            using (var bw = new BinaryWriter(fs)) 
 		            {
@@ -603,7 +603,7 @@ namespace CpusStandardizationByGLM
 		            }
 	            }
             }
-            var doc = DocX.Load(temp);
+            var doc = DocX.Load(template);
             this.setTable(doc);
                        
             this.addImages(doc);
@@ -654,19 +654,19 @@ namespace CpusStandardizationByGLM
             {
                 afr.StreamReader.ReadLine();
                 afr.StreamReader.ReadLine();
-                var s1 = afr.StreamReader.ReadLine().Trim().Split(',');
-                var s2 = s1[1].Replace("\"", "").Split('=')[1].Trim();
-                doc.ReplaceText("@R2@", s2);
+                var r2Items = afr.StreamReader.ReadLine().Trim().Split(',');
+                var r2 = r2Items[1].Replace("\"", "").Split('=')[1].Trim();
+                doc.ReplaceText("@R2@", r2);
 
                 afr.StreamReader.ReadLine();
                 for (int row = 0; row < 4; row++)
                 {
-                    var s3 = afr.StreamReader.ReadLine().Trim().Split(',');
+                    var anovaItems = afr.StreamReader.ReadLine().Trim().Split(',');
                     for (int col = 1; col < 6; col++)
                     {
-                        var s4 = s3[col + 1].Trim().Replace("\"", "");
+                        var value = anovaItems[col + 1].Trim().Replace("\"", "");
                         double n = double.MinValue;
-                        if(double.TryParse(s4, out n))
+                        if(double.TryParse(value, out n))
                         {
                             if(n%1>0)
                             {
