@@ -288,7 +288,6 @@ namespace CpusStandardizationByGLM
                     if (regKey != null)
                     {
                         var installPath = (string)regKey.GetValue("InstallPath");
-                        var currVer = (string)regKey.GetValue("Current Version");
                         this.env_.RBinPath = Environment.Is64BitProcess ? (installPath + @"\bin\x64") : (installPath + @"\bin\i386");
                         this.env_.RBinPath = CalroTro.Core.IO.Path.AppendRootMark(this.env_.RBinPath);
                     }
@@ -581,7 +580,7 @@ namespace CpusStandardizationByGLM
             try
             {
                 File.Delete(this.outCsv2_);
-            }catch(Exception e) { }
+            }catch(Exception) { }
             this.lblMsg.Text = string.Format("'{0}' is saved", System.IO.Path.GetFileName(path));
             Application.DoEvents();
         }
@@ -617,7 +616,7 @@ namespace CpusStandardizationByGLM
                 File.Delete(this.inputPath_ + "hist.emf");
                 File.Delete(this.inputPath_ + "qqplot.emf");
             }
-            catch (Exception e) { }
+            catch (Exception) { }
 
             this.lblMsg.Text = string.Format("'{0}' is saved", System.IO.Path.GetFileName(path));
             Application.DoEvents();
